@@ -11,10 +11,13 @@ namespace Ixlelin.Framework.Util
 {
     public static class ZZGeneral
     {
-        /// <summary>The app setting DbName: the SQLite file, from the application's folder when relative.</summary>
+        private static string _DbName;
+
+        /// <summary>The app setting DbName, read once: the SQLite file, from the application's folder when relative.</summary>
         public static string DbName()
         {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["DbName"]);
+            if (_DbName == null) _DbName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["DbName"]);
+            return _DbName;
         }
 
         /// <summary>The current request's value, or "".</summary>

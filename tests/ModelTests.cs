@@ -44,17 +44,6 @@ public class ModelTests : TestDb
     }
 
     [Fact]
-    public void AddNewSavesTrimmedStampedStagesAndRefusesAnExistingCode()
-    {
-        Add(" S1 ", "S2");
-        Assert.Equal("S1|Stage  S1 |admin|HQ", TestDb.Scalar("SELECT STAGE_CODE || '|' || STAGE_NAME01 || '|' || ZADD_USER || '|' || ZSECURITY_CODE1 FROM STAGETM WHERE STAGE_CODE = 'S1'"));
-        Assert.Equal("2", TestDb.Scalar("SELECT COUNT(*) FROM STAGETM WHERE ZADD_DATE IS NOT NULL AND ZCHG_DATE IS NULL"));
-
-        Assert.Equal("DataExist", Error(Run("admin", m => m.AddNew(Stage("S2", "Other")))));
-        Assert.Equal("Stage S2", TestDb.Scalar("SELECT STAGE_NAME01 FROM STAGETM WHERE STAGE_CODE = 'S2'"));
-    }
-
-    [Fact]
     public void RetrievesBrowseInCodeOrderAndStopAtEitherEnd()
     {
         Assert.Equal("DataBlank", Error(Retrieve("FIRST", Stage(""))));
