@@ -76,9 +76,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "STAGE_CODE";
 
                     _UID02179AV.ZZPanels["UID02179A", "lookup"] = _UID02179AV.ZZLookup;
-                    // This branch stores the lookup text under "column", not the STAGE_CODE it
-                    // searched on.
-                    _UID02179AV.ZZPanels["UID02179A", "column"] = _UID02179AV.ZZLookup;
+                    _UID02179AV.ZZPanels["UID02179A", "column"] = "STAGE_CODE";
                 }
             }
             else if (cDefined_Code == "PICKUP")

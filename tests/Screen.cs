@@ -44,5 +44,12 @@ public static class Screen
         return Regex.IsMatch(html, "name=\"" + Regex.Escape(name) + "\" value=\"[^\"]*\"( maxlength=\"\\d+\")?( required=\"required\")? />");
     }
 
+    /// <summary>The list's rows, each "code" ("*code" for the marked row) and its PK_DATA.</summary>
+    public static List<string[]> Rows(string html)
+    {
+        return Regex.Matches(html, "<tr( class=\"current\")? onclick=\"[^\"]*PICKUP[^\"]*&#39;([^&]*)&#39;\\)\"><td>([^<]*)</td>").Cast<Match>()
+            .Select(m => new[] { (m.Groups[1].Success ? "*" : "") + m.Groups[3].Value, m.Groups[2].Value }).ToList();
+    }
+
     static string Decode(string value) { return HttpUtility.HtmlDecode(value); }
 }
