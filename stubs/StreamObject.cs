@@ -162,16 +162,15 @@ namespace Dot.StreamObject
             _Transaction = null;
         }
 
-        public List<VContexts> Rows(string sql, params object[] values)
-        {
-            if (_Transaction != null) return SqliteHelper.Rows(SqliteHelper.Command(_Connection, _Transaction, sql, values, Parameters));
-            using (SqliteConnection connection = SqliteHelper.Open(DbName)) return SqliteHelper.Rows(SqliteHelper.Command(connection, null, sql, values, Parameters));
-        }
+        public List<VContexts> Rows(string sql, params object[] values) { return Run(sql, values, SqliteHelper.Rows); }
 
-        public int Execute(string sql, params object[] values)
+        public int Execute(string sql, params object[] values) { return Run(sql, values, SqliteHelper.Execute); }
+
+        /// <summary>Runs a command inside the open transaction, else on a connection of its own.</summary>
+        private T Run<T>(string sql, object[] values, Func<SqliteCommand, T> run)
         {
-            if (_Transaction != null) return SqliteHelper.Execute(SqliteHelper.Command(_Connection, _Transaction, sql, values, Parameters));
-            using (SqliteConnection connection = SqliteHelper.Open(DbName)) return SqliteHelper.Execute(SqliteHelper.Command(connection, null, sql, values, Parameters));
+            if (_Transaction != null) return run(SqliteHelper.Command(_Connection, _Transaction, sql, values, Parameters));
+            using (SqliteConnection connection = SqliteHelper.Open(DbName)) return run(SqliteHelper.Command(connection, null, sql, values, Parameters));
         }
 
         /// <summary>The primary key columns of a table, from its own definition.</summary>
@@ -186,10 +185,11 @@ namespace Dot.StreamObject
         {
             List<T> entities = new List<T>();
             List<object> values = new List<object>();
+            Mapping map = Mapping.Of(criteria.EntityType);
             foreach (VContexts row in Rows(criteria.Sql(values), values.ToArray()))
             {
                 T entity = (T)Activator.CreateInstance(criteria.EntityType);
-                Fill(entity, row);
+                Fill(entity, row, map);
                 entities.Add(entity);
             }
             return entities;
@@ -209,7 +209,7 @@ namespace Dot.StreamObject
             Mapping map = Mapping.Of(entity.GetType());
             List<object> values = new List<object>();
             List<VContexts> rows = Rows("SELECT " + string.Join(", ", map.Columns) + " FROM " + map.Table + " WHERE " + KeyWhere(map, entity, values), values.ToArray());
-            if (rows.Count > 0) Fill(entity, rows[0]);
+            if (rows.Count > 0) Fill(entity, rows[0], map);
         }
 
         /// <summary>UPDATE by primary key when Verified, else INSERT.</summary>
@@ -253,9 +253,9 @@ namespace Dot.StreamObject
         }
 
         /// <summary>Sets each mapped property from the row; NULL gives the property type's default.</summary>
-        private static void Fill(EntityObject entity, VContexts row)
+        private static void Fill(EntityObject entity, VContexts row, Mapping map)
         {
-            foreach (KeyValuePair<string, PropertyInfo> column in Mapping.Of(entity.GetType()).Properties)
+            foreach (KeyValuePair<string, PropertyInfo> column in map.Properties)
             {
                 Type type = column.Value.PropertyType;
                 string text = row.Get(column.Key);
