@@ -113,7 +113,7 @@ namespace Ixlelin.UserPanel
             
             QueryRows sqlQR = new QueryRows(this.Trans);                  
             sqlQR.CommandText = sql1.SQLStatement;   
-            sqlQR.Top = 10;
+            sqlQR.Top = zstat.Restrict;
             sqlQR.Open();  
                        
             Wxf udpWxf = new Wxf();  

@@ -105,6 +105,11 @@ public class ModelTests : TestDb
             spliter.Split();
             Assert.Equal(row["STAGE_CODE"], spliter["STAGE_CODE"]);
         }
+
+        // Top rows and one more, that tells the caller another page follows.
+        Add("S3", "S4", "S5", "S6", "S7", "S8", "S9", "SA", "SB", "SC", "SD");
+        args.Top = 11;
+        Assert.Equal(12, Run("admin", m => m.Search(args, Stage(""))).Wxf.Rows.Count);
     }
 
     [Fact]
