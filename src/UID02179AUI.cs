@@ -248,8 +248,7 @@ namespace Ixlelin.UserPanel
             }
             catch (LogisticException e)
             {
-                // Business errors go to the view so they can be shown. Other exceptions are only
-                // logged, so the user gets no message for them.
+                // Business errors go to the view so they can be shown.
                 _UID02179AV.Exceptions.Add(e);
                 ZZTrace.Error(ZFILE_NAME, e);
                 try
@@ -263,6 +262,8 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception e)
             {
+                // Other failures, such as a database error, reach the view too, so the user sees them.
+                _UID02179AV.Exceptions.Add(new LogisticException("UID02179A", e.Message, String.Empty));
                 ZZTrace.Error(ZFILE_NAME, e);
                 try
                 {

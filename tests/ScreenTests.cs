@@ -67,6 +67,11 @@ public class ScreenTests : TestDb
         Assert.Contains("DataExist", refused);
         Assert.True(Editable(refused, "Txt_STAGETM_STAGE_CODE"));
         Assert.Equal("Stage S1", TestDb.Scalar("SELECT STAGE_NAME01 FROM STAGETM WHERE STAGE_CODE = 'S1'"));
+
+        TestDb.Sql("CREATE TRIGGER DISK_FULL BEFORE INSERT ON STAGETM BEGIN SELECT RAISE(ABORT, 'disk full'); END");
+        string failed = Press(html, "ADDNEW", "VIEW", "Txt_STAGETM_STAGE_CODE=S5", "Txt_STAGETM_STAGE_NAME01=Five");
+        Assert.Contains("disk full", failed);
+        Assert.True(Editable(failed, "Txt_STAGETM_STAGE_CODE"));
     }
 
     [Fact]
