@@ -276,9 +276,9 @@ namespace Ixlelin.UserPanel
             }
             finally
             {
-                // Runs even if setup failed. If the StreamContext constructor threw, Trans may
-                // still hold an old value or be null.
-                this.Trans.Close();
+                // Runs even if setup failed: when the StreamContext constructor threw, Trans was
+                // never set and there is nothing to close.
+                if (this.Trans != null) this.Trans.Close();
                 ZZTrace.Debug(ZFILE_NAME, "Finally");
             }
         }
