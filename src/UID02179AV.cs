@@ -199,7 +199,7 @@ namespace Ixlelin.UserPanel
 			{
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN",  _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
 				_WebOption.STATUS_CODE = "HIDDEN";
-				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
+				_WebOption.VIEW_STATUS_CODE = "HIDDEN";
 			}
 			
 _WebOption.Add("STAGETM.STAGE_CODE", _Captions.Caption(UID_CODE, "lbl_STAGE_CODE"));

@@ -125,7 +125,6 @@ namespace Ixlelin.Framework.UI
         public string Name { get; set; }
         public string STATUS_CODE { get; set; }
         public string VIEW_STATUS_CODE { get; set; }
-        public string VIEW_STAGEU_CODE { get; set; }
 
         public void Add(string value, string caption) { _Options.Add(new string[] { value, caption }); }
 
