@@ -77,7 +77,7 @@ namespace Ixlelin.UserPanel
         #region ç»å®
         public void setValue()
         {
-            _UID02179AEntity.STAGE_CODE = _Convert.ToString(((WebTextBox)objSTAGETM_STAGE_CODE).Text);
+            _UID02179AEntity.STAGE_CODE = _Convert.ToString(objSTAGETM_STAGE_CODE.Text);
             // An empty IsPostBack marks a first request. Only then may the lnk_STAGETM_STAGE_CODE
             // request value override the code typed in the box, so a link can open a given stage
             // without a later postback snapping back to it.
@@ -88,7 +88,7 @@ namespace Ixlelin.UserPanel
                     _UID02179AEntity.STAGE_CODE = ZZGeneral.XRequest("lnk_STAGETM_STAGE_CODE");
                 }
 			}
-                        _UID02179AEntity.STAGE_NAME01 = _Convert.ToString(((WebTextBox)objSTAGETM_STAGE_NAME01).Text);
+                        _UID02179AEntity.STAGE_NAME01 = _Convert.ToString(objSTAGETM_STAGE_NAME01.Text);
          }
 
          #endregion
@@ -99,19 +99,19 @@ namespace Ixlelin.UserPanel
 			// panels carry the current key even where the text box is not rendered.
 			objWebPanels["UID02179A", "XSTAGE_CODE"] = _Convert.ToString(_UID02179AEntity.STAGE_CODE);
 
-                        ((WebTextBox)objSTAGETM_STAGE_CODE).Text = _Convert.ToString(_UID02179AEntity.STAGE_CODE);
-                        ((WebTextBox)objSTAGETM_STAGE_NAME01).Text = _Convert.ToString(_UID02179AEntity.STAGE_NAME01);
-                        ((WebCaption)objSTAGETM_USECURITY_CODE1).Text = _UID02179AEntity.USECURITY_CODE1;
-                        ((WebCaption)objSTAGETM_USECURITY_CODE2).Text = _UID02179AEntity.USECURITY_CODE2;
-                        ((WebCaption)objSTAGETM_USECURITY_CODE3).Text = _UID02179AEntity.USECURITY_CODE3;
-                        ((WebCaption)objSTAGETM_USECURITY_CODE4).Text = _UID02179AEntity.USECURITY_CODE4;
-                        ((WebCaption)objSTAGETM_USECURITY_CODE5).Text = _UID02179AEntity.USECURITY_CODE5;
-                        ((WebCaption)objSTAGETM_USECURITY_CODE6).Text = _UID02179AEntity.USECURITY_CODE6;
-                        ((WebCaption)objSTAGETM_USECURITY_RIGHT).Text = _UID02179AEntity.USECURITY_RIGHT.ToString();
-                        ((WebCaption)objSTAGETM_UZADD_DATE).Text = _UID02179AEntity.UZADD_DATE;
-                        ((WebCaption)objSTAGETM_UZADD_USER).Text = _UID02179AEntity.UZADD_USER;
-                        ((WebCaption)objSTAGETM_UZCHG_DATE).Text = _UID02179AEntity.UZCHG_DATE;
-                        ((WebCaption)objSTAGETM_UZCHG_USER).Text = _UID02179AEntity.UZCHG_USER;
+                        objSTAGETM_STAGE_CODE.Text = _Convert.ToString(_UID02179AEntity.STAGE_CODE);
+                        objSTAGETM_STAGE_NAME01.Text = _Convert.ToString(_UID02179AEntity.STAGE_NAME01);
+                        objSTAGETM_USECURITY_CODE1.Text = _UID02179AEntity.USECURITY_CODE1;
+                        objSTAGETM_USECURITY_CODE2.Text = _UID02179AEntity.USECURITY_CODE2;
+                        objSTAGETM_USECURITY_CODE3.Text = _UID02179AEntity.USECURITY_CODE3;
+                        objSTAGETM_USECURITY_CODE4.Text = _UID02179AEntity.USECURITY_CODE4;
+                        objSTAGETM_USECURITY_CODE5.Text = _UID02179AEntity.USECURITY_CODE5;
+                        objSTAGETM_USECURITY_CODE6.Text = _UID02179AEntity.USECURITY_CODE6;
+                        objSTAGETM_USECURITY_RIGHT.Text = _UID02179AEntity.USECURITY_RIGHT.ToString();
+                        objSTAGETM_UZADD_DATE.Text = _UID02179AEntity.UZADD_DATE;
+                        objSTAGETM_UZADD_USER.Text = _UID02179AEntity.UZADD_USER;
+                        objSTAGETM_UZCHG_DATE.Text = _UID02179AEntity.UZCHG_DATE;
+                        objSTAGETM_UZCHG_USER.Text = _UID02179AEntity.UZCHG_USER;
 
          }
          #endregion
@@ -542,7 +542,7 @@ if (_DocsPermission.AccessRight(UID_CODE, ZZLOGON_ID, "SECURITY_CODE"))
 			oWindow.AddToolBar(objWebBTNS);
 			
 
-		            ((WebCaption)objSTAGETM_USTAGE_CODE).Text = ZZVIEW_STAGEU_CODE;
+		            objSTAGETM_USTAGE_CODE.Text = ZZVIEW_STAGEU_CODE;
 
 
 
