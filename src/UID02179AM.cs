@@ -119,11 +119,10 @@ namespace Ixlelin.UserPanel
             Wxf udpWxf = new Wxf();  
             udpWxf.XDeclareStart(); 
             //將欄位給宣告
-            foreach (AttributeMapping Am1 in sql1.AttributeMappings)
+            foreach (AttributeMapping mapping in sql1.AttributeMappings)
             {
-                //Am1 為公式內，欄位對Entity屬性的對應
-                var  AttributeMapping1 = Am1;
-                udpWxf.XDeclare(AttributeMapping1);
+                //mapping 為公式內，欄位對Entity屬性的對應
+                udpWxf.XDeclare(mapping);
             }      
             udpWxf.XDeclareFinal();    
            
@@ -136,17 +135,16 @@ namespace Ixlelin.UserPanel
 		
                 udpWxf.AddNew();   
 		int i = 0;
-                foreach (AttributeMapping Am1 in sql1.AttributeMappings)
+                foreach (AttributeMapping mapping in sql1.AttributeMappings)
                 {
-                    //Am1 為公式內，欄位對Entity屬性的對應
-                    var AttributeMapping1 = Am1;
+                    //mapping 為公式內，欄位對Entity屬性的對應
                     Object iValue = sqlQR[i];
-                    udpWxf[AttributeMapping1.Name] = iValue;
-                    mColumn.getDefault(AttributeMapping1.TableName,AttributeMapping1.ColumnName);
+                    udpWxf[mapping.Name] = iValue;
+                    mColumn.getDefault(mapping.TableName,mapping.ColumnName);
 		    if (mColumn.PK_COLUMN_BIT)
 		    {
 			 if (_PK_DATA != "") _PK_DATA = _PK_DATA + "|";				 
-			 _PK_DATA = _PK_DATA + ZZGeneral.Base64Encoder(AttributeMapping1.ColumnName + "=" + iValue);
+			 _PK_DATA = _PK_DATA + ZZGeneral.Base64Encoder(mapping.ColumnName + "=" + iValue);
 		     }
                      i++;
                 }
@@ -232,8 +230,7 @@ namespace Ixlelin.UserPanel
                         String iColumn = AR_LOOKUP_COLUMN_NAME[I];
                         if (objEventArgs.Data.Count > 1)
                         {
-                            Condition objCondition1 = objCondition.NewCondition();
-                            objCondition1.Expression(iColumn , LOOKUP_DATA );
+                            objCondition.NewCondition().Expression(iColumn , LOOKUP_DATA );
                         }
                         else
                         {
