@@ -54,13 +54,13 @@ namespace Ixlelin.UserPanel
             return _Entity; 
         } 
 
-        public System.Collections.Generic.List <UID02179AE> Verify(System.Collections.Generic.List <UID02179AE> _Entitys)   
+        public List<UID02179AE> Verify(List<UID02179AE> _Entitys)   
         { 
-            System.Collections.Generic.List <UID02179AE> _EntityAll = new System.Collections.Generic.List<UID02179AE>(); 
+            List<UID02179AE> _EntityAll = new List<UID02179AE>(); 
             
-            foreach(var _Entitys1 in _Entitys) 
+            foreach(var _Entity in _Entitys) 
             { 
-                _EntityAll.Add(this.Verify(_Entitys1));
+                _EntityAll.Add(this.Verify(_Entity));
             } 
 			
             return _EntityAll;
@@ -76,13 +76,13 @@ namespace Ixlelin.UserPanel
             return _Entity; 
         } 
 
-        public System.Collections.Generic.List <UID02179AE> Default(System.Collections.Generic.List <UID02179AE> _Entitys)  
+        public List<UID02179AE> Default(List<UID02179AE> _Entitys)  
         { 
-            System.Collections.Generic.List <UID02179AE> _EntityAll = new System.Collections.Generic.List<UID02179AE>(); 
+            List<UID02179AE> _EntityAll = new List<UID02179AE>(); 
             
-            foreach(var _Entitys1 in _Entitys) 
+            foreach(var _Entity in _Entitys) 
             { 
-                _EntityAll.Add(this.Default(_Entitys1));
+                _EntityAll.Add(this.Default(_Entity));
             } 
             return _EntityAll; 
         }                     
@@ -96,30 +96,30 @@ namespace Ixlelin.UserPanel
             } 
 
             //Return Value
-            ZZQLite sql1;
+            ZZQLite query;
             ZZSQLStatement zstat = new ZZSQLStatement();
             zstat.Trans = this.Trans;                  
             zstat.UID_CODE = "UID02179A";                  
             zstat.ZZLiveBlock = this.ZZLiveBlock;              
             zstat.Restrict = objEventArgs.Top+1;
             zstat.Process("QID02179A");
-            sql1 = zstat.oZZQLite;
+            query = zstat.oZZQLite;
             
             //Condition sentence
-            sql1.AddXWhereClause("", objEventArgs.Data["T1"],objEventArgs.Data["V1"]);
-            sql1.AddXWhereClause("", objEventArgs.Data["T2"],objEventArgs.Data["V2"]);
-            sql1.AddXWhereClause("", objEventArgs.Data["T3"],objEventArgs.Data["V3"]);
-            sql1.Make();
+            query.AddXWhereClause("", objEventArgs.Data["T1"],objEventArgs.Data["V1"]);
+            query.AddXWhereClause("", objEventArgs.Data["T2"],objEventArgs.Data["V2"]);
+            query.AddXWhereClause("", objEventArgs.Data["T3"],objEventArgs.Data["V3"]);
+            query.Make();
             
             QueryRows sqlQR = new QueryRows(this.Trans);                  
-            sqlQR.CommandText = sql1.SQLStatement;   
+            sqlQR.CommandText = query.SQLStatement;   
             sqlQR.Top = zstat.Restrict;
             sqlQR.Open();  
                        
             Wxf udpWxf = new Wxf();  
             udpWxf.XDeclareStart(); 
             //將欄位給宣告
-            foreach (AttributeMapping mapping in sql1.AttributeMappings)
+            foreach (AttributeMapping mapping in query.AttributeMappings)
             {
                 //mapping 為公式內，欄位對Entity屬性的對應
                 udpWxf.XDeclare(mapping);
@@ -135,7 +135,7 @@ namespace Ixlelin.UserPanel
 		
                 udpWxf.AddNew();   
 		int i = 0;
-                foreach (AttributeMapping mapping in sql1.AttributeMappings)
+                foreach (AttributeMapping mapping in query.AttributeMappings)
                 {
                     //mapping 為公式內，欄位對Entity屬性的對應
                     Object iValue = sqlQR[i];
@@ -467,7 +467,7 @@ namespace Ixlelin.UserPanel
             return _Entity;        
         }
 
-        public UID02179AE UserDefine(XEventArgs cMethod, UID02179AE _Entity)  
+        public UID02179AE UserDefine(XEventArgs objEventArgs, UID02179AE _Entity)  
         { 
             return _Entity; 
         } 
