@@ -38,7 +38,7 @@ namespace Ixlelin.UserPanel
         {
             _XEventArgs.UDEF_CODE = cDefined_Code;
             //*********DataBind*********//
-            UID02179AE UID02179AE = _UID02179AV.Entity;
+            UID02179AE viewEntity = _UID02179AV.Entity;
             // LOOKUP picks the search column. A specific column is used as given,
             // ZZLOOKUP_ANY_COLUMN searches both code and name, and an empty option falls back to
             // STAGE_CODE.
@@ -84,7 +84,7 @@ namespace Ixlelin.UserPanel
                 // ZZEventOpts holds key=value pairs separated by '|' with Base64 decoding on, the
                 // form PK_DATA on the entity produces.
                 Spliter zSpliter = new Spliter(_UID02179AV.ZZEventOpts); zSpliter.Separator = '|'; zSpliter.Separatorb = '='; zSpliter.DecodeBase64 = true; zSpliter.Split();
-                UID02179AE.STAGE_CODE = zSpliter["STAGE_CODE"];
+                viewEntity.STAGE_CODE = zSpliter["STAGE_CODE"];
             }
             else if (cDefined_Code == "ACTIVETAB")
             {
@@ -95,14 +95,14 @@ namespace Ixlelin.UserPanel
                 _UID02179AV.ZZEventStage = _UID02179AV.ZZPanels["UID02179A", "stage"];
                 oWebWxfPanel.VIEW_STATUS = _UID02179AV.ZZPanels.getVContexts("UID02179A", "view_status");
 
-                UID02179AE.STAGE_CODE = _UID02179AV.ZZPanels["UID02179A", "XSTAGE_CODE"];
+                viewEntity.STAGE_CODE = _UID02179AV.ZZPanels["UID02179A", "XSTAGE_CODE"];
             }
 
             ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE1 ");
 
             // The entity passed in only carries the key or lookup values; the returned entity
             // replaces the view's entity only when it is Verified.
-            UID02179AE entity = _UID02179AM.Retrieves(_XEventArgs, UID02179AE);
+            UID02179AE entity = _UID02179AM.Retrieves(_XEventArgs, viewEntity);
 
 
             ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + entity.DATA_STATUS_CODE);
