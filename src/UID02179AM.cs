@@ -9,7 +9,6 @@ namespace Ixlelin.UserPanel
 
         private const string IXLELIN_EDITION = "MIN";//"MIN","WEB"
         CriteriaRetrieve objRetrieveEntity;
-        List<EntityObject> objEntityContainer;  
         Condition objCondition ;
 
         private ZZDefault objDefault = new ZZDefault();
@@ -168,7 +167,6 @@ namespace Ixlelin.UserPanel
                 return _Entity; 
             }
 			
-            List<UID02179AE> _Entitys = new List<UID02179AE>(); 
             CriteriaRetrieve objretrieve = new CriteriaRetrieve(typeof(Ixlelin.Entity.STAGETMEntity)); 
             objretrieve.Top = objEventArgs.Top; 
             objCondition = objretrieve.NewCondition(); 

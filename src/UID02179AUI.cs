@@ -7,7 +7,6 @@ using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using Dot.StreamObject;
 
 namespace Ixlelin.UserPanel
 {
@@ -290,7 +289,6 @@ namespace Ixlelin.UserPanel
         public override void OnInit(HttpContext objHttpContext)
         {
             _UID02179AV.OnInit(objHttpContext);
-            this.DbName = _UID02179AV.DbName;
             this.DbName = _UID02179AV.DbName;
             this.ZZEventArgs = _UID02179AV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID02179AV.ZZVIEW_STATUS_CODE;
