@@ -194,8 +194,7 @@ namespace Ixlelin.UserPanel
 			// When ZZLOOKUP_ANY_COLUMN is on (it defaults to YES), an "any column" option is added
 			// first and the option selector itself is hidden, so the quick search runs over all
 			// listed columns.
-			bool bValue01 = _ZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES" );
-			if (bValue01 )
+			if (_ZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES" ))
 			{
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN",  _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
 				_WebOption.STATUS_CODE = "HIDDEN";
@@ -567,12 +566,12 @@ if (_DocsPermission.AccessRight(UID_CODE, ZZLOGON_ID, "SECURITY_CODE"))
 				// given; if either is empty the list is unfiltered.
 				if (_WebOption.Text !="" && _WebLookup.Text !="" )
 				{
-					string wherex ="";
-                    // wherex is a semicolon-led column list, here
+					string anyColumns ="";
+                    // anyColumns is a semicolon-led column list, here
                     // ";STAGETM.STAGE_CODE;STAGETM.STAGE_NAME01", and is searched when the "any
                     // column" option is chosen.
-                    wherex += ";STAGETM.STAGE_CODE";
-                    wherex += ";STAGETM.STAGE_NAME01";
+                    anyColumns += ";STAGETM.STAGE_CODE";
+                    anyColumns += ";STAGETM.STAGE_NAME01";
 					ZZTrace.Error(ZFILE_NAME, "lookup_xxxxxx"+_WebOption.Text);
 					// An option text that already contains ";" is taken as a ready column list and
 					// passed on as given.
@@ -582,7 +581,7 @@ if (_DocsPermission.AccessRight(UID_CODE, ZZLOGON_ID, "SECURITY_CODE"))
 					}
 					else if (_WebOption.Text=="ZZLOOKUP_ANY_COLUMN" )
 					{
-			                _WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", wherex, _WebLookup.Text);
+			                _WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", anyColumns, _WebLookup.Text);
 					}
 					else
 					{
